@@ -74,6 +74,7 @@ public class ParkingSpot : MonoBehaviour
             {
                 Analytics.gua.sendEventHit("Level " + saves.current_lvl, "Win", null, -1);
                 saves.level_comp = true;
+                saves.save_progress();
                 // Level 15 ends the game instead of the level.
                 if (saves.current_lvl == 15)
                 {
@@ -114,7 +115,6 @@ public class ParkingSpot : MonoBehaviour
 
     void level_fin()
     {
-        saves.save_progress();
         AdmobAd.Instance().Init("YOUR_ADMOB_AD_UNIT_ID");
         AdmobAd.Instance().LoadInterstitialAd();
         ps2 = GameObject.Find("Parking");

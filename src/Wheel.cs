@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Wheel : MonoBehaviour
+{
+    public CarController car;
+    public Transform wheelModel;
+}

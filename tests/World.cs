@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty world on the stand-in engine, with the game's scenes in build
+/// order and the shared Save_score, and builds the objects its scripts look up.
+/// </summary>
+public abstract class World : IDisposable
+{
+    protected readonly Save_score saves;
+    protected readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+
+    protected World()
+    {
+        Host.Reset();
+        Analytics.gua.hits.Clear();
+        VungleAd.Instance().interstitialsPlayed = 0;
+        foreach (string name in new[] { "menu", "levels", "level_selection", "car_selection" })
+        {
+            Host.AddScene(name, () => { if (scenes.TryGetValue(name, out Action build)) build(); });
+        }
+        saves = Add<Save_score>("saves");
+        saves.gameObject.AddComponent<AudioSource>();
+        UnityEngine.Object.DontDestroyOnLoad(saves);
+    }
+
+    public void Dispose() => Assert.Empty(Host.Errors);
+
+    protected static GameObject Make(string name, float x = 0, float y = 0, float z = 0)
+    {
+        GameObject o = new GameObject(name);
+        o.transform.position = new Vector3(x, y, z);
+        return o;
+    }
+
+    // Adds T on a new object and wires its saves.
+    protected T Add<T>(string name, float x = 0, float y = 0, float z = 0) where T : Component, new()
+    {
+        T c = Make(name, x, y, z).AddComponent<T>();
+        typeof(T).GetField("saves")?.SetValue(c, saves);
+        return c;
+    }
+
+    // Sets each named GameObject or Transform field to a new object of that name.
+    protected static void Wire(object script, params string[] fields)
+    {
+        foreach (string f in fields)
+        {
+            var field = script.GetType().GetField(f);
+            GameObject o = Make(f);
+            field.SetValue(script, field.FieldType == typeof(Transform) ? o.transform : o);
+        }
+    }
+
+    protected static string[] Numbered(string prefix, int count) =>
+        Enumerable.Range(1, count).Select(i => prefix + i).ToArray();
+
+    protected static string Sprite(string name) => GameObject.Find(name).GetComponent<UISprite>().spriteName;
+
+    protected static string Label(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    // A camera at (0, y, 0) looking along z, and buttons in front of it: a click at a button's x, y
+    // hits it.
+    protected static void UICamera(string name, float y = 0) => Make(name, 0, y).AddComponent<Camera>();
+
+    protected static GameObject Button(string name, float x, float y = 0)
+    {
+        GameObject b = Make(name, x, y, 5);
+        b.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
+        return b;
+    }
+
+    protected static void Click(GameObject button)
+    {
+        Host.Press(button.transform.position.x, button.transform.position.y);
+        Host.Run();
+        Host.Release();
+    }
+
+    protected static string Loaded()
+    {
+        Host.Run();
+        return Application.loadedLevelName;
+    }
+}
