@@ -209,4 +209,74 @@ public class LevelTests : World
         Host.Run();
         Assert.Equal("7", Label("stars"));
     }
+
+    void Panel()
+    {
+        UICamera("UICamera");
+        foreach (string name in new[] { "more_s", "next_s", "select_s", "level_comp", "back_s" })
+        {
+            Add<UISprite>(name);
+        }
+        Wire(Add<level_complete>("panel"), "fb_btn");
+    }
+
+    static string[] PanelSprites() => new[] { "level_comp", "next_s", "more_s" }.Select(Sprite).ToArray();
+
+    [Fact]
+    public void End_panel_sprites_follow_a_win_and_next_loads_the_next_level()
+    {
+        Panel();
+        GameObject next = Button("next_btn", 0);
+        Host.Run();
+        Assert.Equal(new[] { "NONE", "NONE", "NONE" }, PanelSprites());
+        Assert.False(Shown("fb_btn"));
+
+        saves.level_comp = true;
+        Host.Run();
+        Assert.Equal(new[] { "level_complete", "next_btn", "more_btn" }, PanelSprites());
+        Assert.True(Shown("fb_btn"));
+        Click(next);
+        Assert.Equal(2, saves.current_lvl);
+        Assert.Equal("levels", Loaded());
+    }
+
+    [Fact]
+    public void End_panel_on_level_15_blocks_next_and_after_failure_next_plays_an_ad()
+    {
+        Panel();
+        GameObject next = Button("next_btn", 0), more = Button("more_btn", 20);
+        Host.Run();
+        (saves.current_lvl, saves.level_comp) = (15, true);
+        Click(next);
+        Assert.Equal(new[] { "game_complete", "NONE", "more_btn" }, PanelSprites());
+        Assert.Equal("", Loaded());
+
+        (saves.current_lvl, saves.level_comp, saves.level_failed) = (2, false, true);
+        Click(next);
+        Assert.Equal(new[] { "failed", "skiplevel_btn", "more_btn" }, PanelSprites());
+        Assert.Equal(1, VungleAd.Instance().interstitialsPlayed);
+        Assert.Equal(2, saves.current_lvl);
+        Click(more);
+        Assert.Single(Host.OpenedUrls);
+    }
+
+    [Fact]
+    public void End_panel_select_reset_and_quit_load_their_scenes()
+    {
+        scenes["levels"] = scenes["menu"] = () =>
+        {
+            Panel();
+            Button("select_btn", 0);
+            Button("reset_btn", 20);
+            Button("quit_btn", 40);
+        };
+        Host.Load("levels");
+        Click(GameObject.Find("reset_btn"));
+        Assert.Equal("levels", Loaded());
+        Click(GameObject.Find("quit_btn"));
+        Assert.Equal("menu", Loaded());
+        saves.level_failed = true;
+        Click(GameObject.Find("select_btn"));
+        Assert.Equal("level_selection", Loaded());
+    }
 }

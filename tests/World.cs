@@ -66,20 +66,26 @@ public abstract class World : IDisposable
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
-    // A camera at (0, y, 0) looking along z, and buttons in front of it: a click at a button's x, y
-    // hits it.
-    protected static void UICamera(string name, float y = 0) => Make(name, 0, y).AddComponent<Camera>();
+    float uiHeight;
 
-    protected static GameObject Button(string name, float x, float y = 0)
+    // A camera at (0, height, 0) looking along z, and buttons in front of it: a click at (x, 0)
+    // hits the button at x.
+    protected void UICamera(string name, float height = 0)
     {
-        GameObject b = Make(name, x, y, 5);
+        uiHeight = height;
+        Make(name, 0, height).AddComponent<Camera>();
+    }
+
+    protected GameObject Button(string name, float x)
+    {
+        GameObject b = Make(name, x, uiHeight, 5);
         b.AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
         return b;
     }
 
     protected static void Click(GameObject button)
     {
-        Host.Press(button.transform.position.x, button.transform.position.y);
+        Host.Press(button.transform.position.x, 0);
         Host.Run();
         Host.Release();
     }
