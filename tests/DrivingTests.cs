@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -46,5 +47,95 @@ public class DrivingTests : World
         Host.Run(60);
         Assert.True(Vector3.Dot(body.velocity, car.transform.forward) < 0);
         Assert.False(brake.renderer.enabled);
+    }
+
+    [Fact]
+    public void The_wheel_turns_with_its_finger_within_the_limit_and_returns_when_let_go()
+    {
+        WheelRotation wheel = Add<WheelRotation>("Wheely"), right = Add<WheelRotation>("right");
+        wheel.maximumAngle = right.maximumAngle = 90;
+        right.hand_side = true;
+        Host.Run();
+        Host.SetTouches(Finger(180, 300, TouchPhase.Began));
+        Host.Run();
+        Host.SetTouches(Finger(200, 120, TouchPhase.Moved));
+        Host.Run(2);
+        Assert.Equal(90, wheel.GetAngle());
+        Assert.Equal(1, wheel.num_to_send);
+        Assert.Equal(0, right.GetAngle());
+
+        Host.SetTouches(Finger(200, 120, TouchPhase.Ended));
+        Host.Run();
+        Host.SetTouches();
+        Host.Run(10);
+        Assert.Equal(50, wheel.GetAngle(), 3);
+
+        // The right-hand wheel's centre is at (1075, 210).
+        Host.SetTouches(Finger(1075, 300, TouchPhase.Began));
+        Host.Run();
+        Host.SetTouches(Finger(1095, 120, TouchPhase.Moved));
+        Host.Run();
+        Assert.Equal(90, right.GetAngle());
+    }
+
+    [Fact]
+    public void The_gui_wheel_turns_up_to_70_degrees_resets_on_release_and_eases_back()
+    {
+        RotatableGuiItem item = Add<RotatableGuiItem>("wheel");
+        item.wheel = Add<GUITexture>("texture");
+        item.wheel.pixelInset = new Rect(0, 0, 1280, 800);
+        Host.Run();
+        // The wheel's pivot is at (215, 215) on screen: from below it to its lower right is -45 degrees.
+        Host.SetTouches(Finger(215, 115, TouchPhase.Began));
+        Host.Run();
+        Host.SetTouches(Finger(315, 115, TouchPhase.Moved));
+        Host.Run();
+        Assert.Equal(-45, item.jangle, 3);
+        Assert.Equal(-45 / 70f, item.rotateAngle, 3);
+        Host.SetTouches(Finger(315, 215, TouchPhase.Moved));
+        Host.Run();
+        Assert.Equal(-45, item.jangle, 3);
+
+        Host.SetTouches(Finger(315, 215, TouchPhase.Ended));
+        Host.Run();
+        Assert.Equal((0f, 0f), (item.jangle, item.rotateAngle));
+        Assert.True(item.SrotateAngle < -1);
+        Host.SetTouches();
+        Host.Run(5);
+        Assert.Equal(0, item.SrotateAngle);
+    }
+
+    [Fact]
+    public void An_upturned_slow_car_is_set_upright_after_the_wait()
+    {
+        GameObject car = Make("car");
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<CarSelfRighting>();
+        car.transform.rotation = Quaternion.Euler(0, 0, 180);
+        Host.Run(140);
+        Assert.True(car.transform.up.y < 0);
+        Host.Run(20);
+        Assert.True(car.transform.up.y > 0.99f);
+        Assert.Equal(1, car.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void A_detached_skid_trail_waits_fades_and_is_destroyed()
+    {
+        GameObject trail = Make("trail");
+        trail.transform.parent = Make("car").transform;
+        Renderer renderer = trail.AddComponent<Renderer>();
+        SkidTrail skid = trail.AddComponent<SkidTrail>();
+        foreach (string field in new[] { "persistTime", "fadeDuration" })
+        {
+            typeof(SkidTrail).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(skid, 1f);
+        }
+        Host.Run(150);
+        Assert.True(trail);
+        trail.transform.parent = null;
+        Host.Run(75);
+        Assert.InRange(renderer.material.color.a, 0.3f, 0.7f);
+        Host.Run(40);
+        Assert.False(trail);
     }
 }

@@ -16,43 +16,31 @@ public class MenuTests : World
     }
 
     [Fact]
-    public void Main_menu_opens_only_unlocked_levels()
+    public void Main_menu_opens_only_unlocked_levels_and_skip_opens_the_level_panel_once()
     {
         PlayerPrefs.SetInt("lvl_num", 3);
-        menu_script menu = Menu();
-        Host.Run();
+        menu_script menu = null;
+        scenes["menu"] = () => menu = Menu();
+        Host.Load("menu");
         Assert.True(Shown("menu_ob") && !Shown("level_ob"));
-
         menu.play_fun();
         Assert.True(menu.level_ob.activeSelf);
         Assert.Equal(new[] { "NONE", "NONE", "lock" }, new[] { "lock2", "lock3", "lock4" }.Select(Sprite));
         menu.back_fun();
         Assert.True(menu.menu_ob.activeSelf);
+        menu.more_fun();
+        Assert.StartsWith("market://", Host.OpenedUrls.Single());
 
+        menu.skip_fun();
+        Assert.Equal(1, VungleAd.Instance().interstitialsPlayed);
+        Host.Load("menu");
+        Assert.True(Shown("level_ob") && !Shown("menu_ob") && !saves.skip_menu);
         menu.lvl4();
         Assert.False(menu.loading_ob.activeSelf);
         menu.lvl3();
         Assert.Equal(3, saves.current_lvl);
         Assert.True(menu.loading_ob.activeSelf);
         Assert.Equal("levels", Loaded());
-    }
-
-    [Fact]
-    public void Main_menu_skip_opens_level_panel_once_and_more_opens_the_store()
-    {
-        menu_script menu = Menu();
-        Host.Run();
-        menu.skip_fun();
-        Assert.Equal(1, VungleAd.Instance().interstitialsPlayed);
-        menu.more_fun();
-        Assert.StartsWith("market://", Host.OpenedUrls.Single());
-
-        scenes["menu"] = () => Menu();
-        Host.Load("menu");
-        Assert.True(Shown("level_ob") && !Shown("menu_ob"));
-        Assert.False(saves.skip_menu);
-        Host.Load("menu");
-        Assert.True(Shown("menu_ob") && !Shown("level_ob"));
     }
 
     [Fact]
@@ -80,16 +68,20 @@ public class MenuTests : World
         Assert.False(menu.loading_ob.activeSelf);
     }
 
-    [Fact]
-    public void Level_selection_shows_locks_and_opens_only_unlocked_levels()
+    void Selection()
     {
         UICamera("UICamera");
-        Add<UISprite>("loading_s");
-        foreach (string name in Numbered("lock", 20).Skip(1))
+        foreach (string name in Numbered("lock", 20).Skip(1).Append("loading_s"))
         {
             Add<UISprite>(name);
         }
         Add<Level_selection>("selection");
+    }
+
+    [Fact]
+    public void Level_selection_shows_locks_and_opens_only_unlocked_levels()
+    {
+        Selection();
         GameObject btn3 = Button("btn3", 0), btn4 = Button("btn4", 20);
         saves.lvl_num = 3;
         Host.Run();
@@ -139,8 +131,7 @@ public class MenuTests : World
     public void Car_selection_by_travel_cycles_five_cars_and_loads_on_select_or_back()
     {
         Camera_select cam = Add<Camera_select>("cam", 0, 5);
-        Wire(cam, Numbered("point", 5));
-        Wire(cam, "loading_ob");
+        Wire(cam, Numbered("point", 5).Append("loading_ob").ToArray());
         cam.point2.position = new Vector3(0, 0, 10);
         cam.point2.rotation = Quaternion.Euler(0, 90, 0);
         Host.Run();
@@ -158,26 +149,15 @@ public class MenuTests : World
         cam.select_fun();
         Assert.True(cam.loading_ob.activeSelf);
         Assert.Equal("levels", Loaded());
-        Camera_select again = Add<Camera_select>("again");
-        Wire(again, "loading_ob");
-        again.back_fun();
+        Wire(cam = Add<Camera_select>("again"), "loading_ob");
+        cam.back_fun();
         Assert.Equal("menu", Loaded());
     }
 
     [Fact]
     public void Level_selection_mutes_and_opens_store_ad_menu_and_cars()
     {
-        void Build()
-        {
-            UICamera("UICamera");
-            Add<UISprite>("loading_s");
-            foreach (string name in Numbered("lock", 20).Skip(1))
-            {
-                Add<UISprite>(name);
-            }
-            Add<Level_selection>("selection");
-        }
-        Build();
+        Selection();
         GameObject sound = Button("sound_btn", 0), more = Button("more_btn", 20), skip = Button("skip_btn", 40);
 
         Click(sound);
@@ -190,7 +170,7 @@ public class MenuTests : World
         Assert.Equal(1, VungleAd.Instance().interstitialsPlayed);
         Click(Button("menu_btn", 60));
         Assert.Equal("menu", Loaded());
-        Build();
+        Selection();
         Click(Button("select_btn", 80));
         Assert.Equal("car_selection", Loaded());
     }

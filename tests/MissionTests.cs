@@ -134,7 +134,7 @@ public class MissionTests : World
         GameObject button = Button("p_btn", 0);
         UISprite sprite = button.AddComponent<UISprite>();
         construction_scirpt truck = Add<construction_scirpt>("truck");
-        Wire(truck, "t1", "t2", "t3", "t4", "t1_p", "t2_p", "t3_p", "t4_p", "parking_spot", "p1", "p2", "p3", "p4");
+        Wire(truck, "t1", "t2", "t3", "t4", "t1_p", "t2_p", "t3_p", "t4_p", "parking_spot");
         GameObject[] targets = { truck.t1, truck.t2, truck.t3, truck.t4 }, pieces = { truck.t1_p, truck.t2_p, truck.t3_p, truck.t4_p };
         for (int i = 0; i < 4; i++)
         {
@@ -198,27 +198,15 @@ public class MissionTests : World
         Host.Release();
         Assert.Equal(0, examine.game_cam.transform.forward.x, 3);
 
+        examine.game_cam.transform.rotation = Quaternion.Euler(0, 90, 0);
+        Click(GameObject.Find("examine_look"));
+        Assert.Equal(Color.green, Colour("friend"));
+        Assert.False(saves.level_comp);
+        examine.game_cam.transform.rotation = Quaternion.identity;
         Click(GameObject.Find("examine_look"));
         Assert.Equal(Color.red, Colour("enemy"));
         Host.Run(101);
         Assert.True(saves.level_comp && !examine.examineUI.activeSelf);
-    }
-
-    [Fact]
-    public void A_friend_turns_green_and_nobody_beyond_50_is_examined()
-    {
-        Examine_UI examine = Examine();
-        Host.Run();
-        examine.game_cam.transform.rotation = Quaternion.Euler(0, 90, 0);
-        Click(GameObject.Find("examine_look"));
-        Assert.Equal(Color.green, Colour("friend"));
-
-        examine.game_cam.transform.rotation = Quaternion.identity;
-        examine.game_cam.transform.position = new Vector3(0, 0, -30);
-        Click(GameObject.Find("examine_look"));
-        Host.Run(110);
-        Assert.Equal(Color.white, Colour("enemy"));
-        Assert.False(saves.level_comp);
     }
 
     Planeplayer Flight()

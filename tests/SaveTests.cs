@@ -4,7 +4,7 @@ using Xunit;
 public class SaveTests : World
 {
     [Fact]
-    public void First_start_creates_the_save_and_a_win_unlocks_the_next_level()
+    public void First_start_creates_the_save_and_only_the_highest_level_unlocks_the_next()
     {
         Host.Run();
         Assert.Equal(1, PlayerPrefs.GetInt("lvl_num"));
@@ -26,14 +26,9 @@ public class SaveTests : World
         Assert.False(saves.audio.mute);
         saves.more_games_fun();
         Assert.Single(Host.OpenedUrls);
-    }
 
-    [Fact]
-    public void Replaying_a_lower_level_unlocks_nothing()
-    {
-        saves.lvl_num = 3;
         saves.current_lvl = 1;
         saves.save_progress();
-        Assert.Equal(3, saves.lvl_num);
+        Assert.Equal(2, saves.lvl_num);
     }
 }

@@ -6,10 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from an empty world on the stand-in engine, with the game's scenes in build
-/// order and the shared Save_score, and builds the objects its scripts look up.
-/// </summary>
+// Each test starts from an empty world with the scenes in build order and the shared Save_score.
 public abstract class World : IDisposable
 {
     protected readonly Save_score saves;
@@ -68,8 +65,7 @@ public abstract class World : IDisposable
 
     float uiHeight;
 
-    // A camera at (0, height, 0) looking along z, and buttons in front of it: a click at (x, 0)
-    // hits the button at x.
+    // A camera at (0, height, 0) looking along z; a click at (x, 0) hits the button at x.
     protected void UICamera(string name, float height = 0)
     {
         uiHeight = height;
