@@ -106,6 +106,59 @@ static class Program
         }
     }
 
+    // A button is a box in front of the UI camera, at its screen point.
+    static void Button(string name, float x, float y)
+    {
+        GameObject button = Make(name);
+        button.transform.position = new Vector3(x, y, 5);
+        button.AddComponent<BoxCollider>().size = new Vector3(80, 80, 1);
+    }
+
+    static void Tap(string name)
+    {
+        Vector3 point = GameObject.Find(name).transform.position;
+        Host.Press(point.x, point.y);
+        Host.Run();
+        Host.Release();
+    }
+
+    static void BuildCarSelection()
+    {
+        Make<Camera>("UICamera");
+        Make<UISprite>("Lock");
+        Make<UISprite>("select_s");
+        Make<UISprite>("unlock_num");
+        Cam_script cam = Make<Cam_script>("Main Camera");
+        cam.saves = saves;
+        for (int i = 1; i <= 6; i++)
+        {
+            GameObject pos = Make("pos" + i);
+            pos.transform.rotation = Quaternion.Euler(0, 60 * i, 0);
+            typeof(Cam_script).GetField("pos" + i).SetValue(cam, pos.transform);
+        }
+        string[] buttons = { "prev_btn", "next_btn", "select_btn", "menu_btn", "sound_btn" };
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            Button(buttons[i], 100 + 200 * i, 100);
+        }
+    }
+
+    static void BuildLevelSelection()
+    {
+        Make<Camera>("UICamera");
+        Make<Level_selection>("levels").saves = saves;
+        for (int i = 1; i <= 20; i++)
+        {
+            Make<UISprite>(i > 1 ? "lock" + i : "loading_s");
+            Button("btn" + i, 100 + 100 * ((i - 1) % 5), 700 - 100 * ((i - 1) / 5));
+        }
+        string[] buttons = { "menu_btn", "select_btn", "sound_btn", "more_btn", "skip_btn" };
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            Button(buttons[i], 100 + 200 * i, 100);
+        }
+    }
+
     static string Active(params string[] names)
     {
         return string.Join(", ", names.Where(n => GameObject.Find(n) != null));
@@ -144,6 +197,8 @@ static class Program
     {
         Host.AddScene("menu", BuildMenu);
         Host.AddScene("levels", BuildLevels);
+        Host.AddScene("car_selection", BuildCarSelection);
+        Host.AddScene("level_selection", BuildLevelSelection);
 
         Host.Load("menu");
         menu_script menu = GameObject.Find("menu").GetComponent<menu_script>();
@@ -206,6 +261,28 @@ static class Program
         }
         Host.Run(250);
         ShowEnd("fuel out");
+
+        // To the garage: pick a car, then a level.
+        manager = GameObject.Find("manager").GetComponent<GameManager>();
+        manager.garage_fun();
+        Host.Run();
+        Tap("next_btn");
+        Tap("next_btn");
+        Say($"garage: scene {Application.loadedLevelName}, car 3: lock {GameObject.Find("Lock").GetComponent<UISprite>().spriteName}, " +
+            $"hint {GameObject.Find("unlock_num").GetComponent<UISprite>().spriteName}");
+        Tap("select_btn");
+        Tap("prev_btn");
+        Tap("prev_btn");
+        Say($"car 1: lock {GameObject.Find("Lock").GetComponent<UISprite>().spriteName}, " +
+            $"select {GameObject.Find("select_s").GetComponent<UISprite>().spriteName}, scene {Application.loadedLevelName}");
+        Tap("select_btn");
+        Host.Run();
+        Say($"car 1 chosen: selected car {saves.selected_car}, scene {Application.loadedLevelName}, locks 2-5: {Sprites("lock", 2, 5)}");
+        Tap("btn3");
+        Tap("btn2");
+        Say($"tap level 3 (locked), then level 2: loading {GameObject.Find("loading_s").GetComponent<UISprite>().spriteName}");
+        Host.Run();
+        ShowLevel("level 2 again");
 
         if (Host.Errors.Count > 0)
         {
