@@ -19,13 +19,14 @@ public class AdmobAd
 {
     static readonly AdmobAd instance = new AdmobAd();
     public string adUnitId;
-    public int interstitialsLoaded;
+    public int inits, interstitialsLoaded;
 
     public static AdmobAd Instance() => instance;
 
     public void Init(string id)
     {
         adUnitId = id;
+        inits++;
         Console.WriteLine("[ad] AdMob init " + id);
     }
 

@@ -52,6 +52,7 @@ public class LevelTests : World
     public void Stopping_in_the_spot_wins_saves_and_stops_the_level()
     {
         ParkingSpot spot = Level();
+        Time.timeScale = 0;
         Host.Run(50);
         Assert.InRange(spot.fuel, 98.9f, 99.1f);
         Assert.InRange(GameObject.Find("fuelbar").GetComponent<UISlider>().value, 0.989f, 0.991f);

@@ -121,6 +121,8 @@ public class MenuTests : World
 
         Click(select);
         Assert.Equal("", Loaded());
+        Click(Button("sound_btn", 60));
+        Assert.True(saves.audio.mute);
         Click(prev);
         Click(select);
         Assert.Equal(3, saves.selected_car);
