@@ -73,6 +73,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool kept;
+        readonly bool inScene;
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; }
@@ -82,6 +83,7 @@ namespace UnityEngine
         internal GameObject(string name, bool inScene)
         {
             objectName = name;
+            this.inScene = inScene;
             transform = new Transform();
             Add(transform);
             if (inScene) Host.objects.Add(this);
@@ -91,7 +93,7 @@ namespace UnityEngine
         {
             c.gameObject = this;
             components.Add(c);
-            Host.components.Add(c);
+            if (inScene) Host.components.Add(c);
         }
 
         public bool activeInHierarchy =>
