@@ -79,7 +79,7 @@ namespace UnityEngine
             {
                 int level = pendingLevel;
                 pendingLevel = -1;
-                foreach (GameObject o in objects.Where(o => !o.kept).ToList()) Remove(o);
+                foreach (GameObject o in objects.Where(o => !o.transform.root.gameObject.kept).ToList()) Remove(o);
                 Application.loadedLevel = level;
                 scenes[level].build();
             }
