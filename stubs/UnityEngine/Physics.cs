@@ -53,7 +53,7 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static IEnumerable<Collider> Active() =>
+        static List<Collider> Active() =>
             Host.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) =>
@@ -111,7 +111,7 @@ namespace UnityEngine
             {
                 rb.transform.position += rb.velocity * dt;
             }
-            List<Collider> all = Active().ToList();
+            List<Collider> all = Active();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
             {
