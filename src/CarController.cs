@@ -37,7 +37,8 @@ public class CarController : MonoBehaviour
         // The car turns by the steer angle in proportion to its speed: at top speed, the full
         // angle each second.
         transform.Rotate(0, CurrentSteerAngle * speed / maxSpeed * Time.deltaTime, 0);
-        rigidbody.velocity = transform.forward * speed;
+        Vector3 drive = transform.forward * speed;
+        rigidbody.velocity = new Vector3(drive.x, rigidbody.velocity.y, drive.z);
 
         saves.drifting = Mathf.Abs(steer) >= 0.5f && Mathf.Abs(speed) > driftSpeed;
     }

@@ -45,6 +45,7 @@ public class Planeplayer : MonoBehaviour
 	{
 		current_point = saves.current_letter+1;
 		saves.current_letter = current_point;
+		passed = false;
 		find_target();
 	}
 	

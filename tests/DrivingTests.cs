@@ -26,9 +26,11 @@ public class DrivingTests : World
         Mudguard guard = Add<Mudguard>("guard");
         guard.wheel = front;
 
+        body.velocity.y = -1;
         Host.SetAxis("Vertical", 1);
         Host.Run(50);
         Assert.InRange(body.velocity.z, 7, 9);
+        Assert.Equal(-1, body.velocity.y);
         Assert.True(car.transform.position.z > 3);
 
         // The wheel's centre is at (180, 210): a finger from its top to its right turns it fully.

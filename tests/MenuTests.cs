@@ -82,11 +82,12 @@ public class MenuTests : World
     public void Level_selection_shows_locks_and_opens_only_unlocked_levels()
     {
         Selection();
-        GameObject btn3 = Button("btn3", 0), btn4 = Button("btn4", 20);
+        GameObject btn4 = Button("btn4", 20), btn3 = Button("btn3", 0);
         saves.lvl_num = 3;
         Host.Run();
         Assert.Equal(new[] { "NONE", "NONE", "lock", "lock" }, new[] { "lock2", "lock3", "lock4", "lock20" }.Select(Sprite));
 
+        Click(Make("nothing", 700));
         Click(btn4);
         Assert.Equal("NONE", Sprite("loading_s"));
         Click(btn3);

@@ -237,14 +237,14 @@ public class MissionTests : World
     public void Answering_each_letter_flies_through_every_waypoint()
     {
         Planeplayer plane = Flight();
-        Host.Run(60);
+        Host.Run(205);
         Assert.False(Shown("Wheely") || Shown("controls"));
         Assert.True(saves.hit_now);
         point_script w1 = GameObject.Find("w1").GetComponent<point_script>();
         Assert.Same(new[] { w1.A, w1.B, w1.C, w1.D }[saves.Letter - 1], w1.GetComponent<SpriteRenderer>().sprite);
 
         Answer(saves.Letter);
-        Host.Run();
+        Host.Run(2);
         Assert.False(Shown("w1"));
         Assert.Equal("w2", plane.target.name);
         for (int i = 0; i < 400 && !saves.hit_now; i++)

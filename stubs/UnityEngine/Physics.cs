@@ -67,7 +67,7 @@ namespace UnityEngine
             foreach (Collider c in Active())
             {
                 float t = Entry(c, origin, d);
-                if (t <= best)
+                if (t <= best && t < float.PositiveInfinity)
                 {
                     best = t;
                     hitInfo = new RaycastHit { collider = c, distance = t };
