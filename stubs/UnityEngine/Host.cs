@@ -89,14 +89,14 @@ namespace UnityEngine
             List<MonoBehaviour> live;
             do
             {
-                live = Behaviours().Where(b => !b.awoken).ToList();
+                live = Live<MonoBehaviour>().Where(b => !b.awoken).ToList();
                 foreach (MonoBehaviour b in live)
                 {
                     b.awoken = true;
                     Call(b, "Awake");
                 }
             } while (live.Count > 0);
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started))
+            foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled && !b.started))
             {
                 b.started = true;
                 if (Call(b, "Start") is IEnumerator routine) b.StartCoroutine(routine);
@@ -127,12 +127,13 @@ namespace UnityEngine
             frameCount++;
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            components.OfType<MonoBehaviour>().Where(b => !b.destroyed && b.gameObject.activeInHierarchy).ToList();
+        // The components of type T that are not destroyed, on objects active in the scene.
+        internal static List<T> Live<T>() where T : Component =>
+            components.OfType<T>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList();
 
         static void Each(string message)
         {
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && b.started))
+            foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled && b.started))
             {
                 if (!b.destroyed && b.gameObject.activeInHierarchy) Call(b, message);
             }

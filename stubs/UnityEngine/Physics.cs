@@ -1,7 +1,6 @@
 // Stand-in for Unity's physics (box colliders, Rigidbody, ray casts, trigger and collision
 // messages) and Camera.ScreenPointToRay; only the members the scripts call.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -53,9 +52,6 @@ namespace UnityEngine
     {
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Active() =>
-            Host.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList();
-
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) =>
             Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
 
@@ -64,7 +60,7 @@ namespace UnityEngine
             hitInfo = default;
             Vector3 d = direction.normalized;
             float best = maxDistance;
-            foreach (Collider c in Active())
+            foreach (Collider c in Host.Live<Collider>())
             {
                 float t = Entry(c, origin, d);
                 if (t <= best && t < float.PositiveInfinity)
@@ -107,11 +103,11 @@ namespace UnityEngine
         // Moves every rigidbody by its velocity, then tells both sides of each overlap.
         internal static void Step(float dt)
         {
-            foreach (Rigidbody rb in Host.components.OfType<Rigidbody>().Where(r => !r.destroyed && r.gameObject.activeInHierarchy).ToList())
+            foreach (Rigidbody rb in Host.Live<Rigidbody>())
             {
                 rb.transform.position += rb.velocity * dt;
             }
-            List<Collider> all = Active();
+            List<Collider> all = Host.Live<Collider>();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
             {
