@@ -60,9 +60,9 @@ public class GameManager : MonoBehaviour {
 	}
 	public  void next_fun()
 	{
-		loading.SetActive(true);
 		if (saves.current_lvl <15)
 		{
+		loading.SetActive(true);
 		Time.timeScale =1;
 		saves.level_comp = false;
 		saves.current_lvl ++;

@@ -10,7 +10,7 @@ public class Mudguard : MonoBehaviour
     private void Start()
     {
         originalRotation = transform.localRotation;
-        offset = transform.position - wheel.wheelModel.transform.position;
+        offset = wheel.car.transform.InverseTransformDirection(transform.position - wheel.wheelModel.transform.position);
     }
 
     /// <summary>
@@ -19,6 +19,6 @@ public class Mudguard : MonoBehaviour
     private void Update()
     {
         transform.localRotation = originalRotation * Quaternion.Euler(0, wheel.car.CurrentSteerAngle, 0);
-        transform.position = wheel.wheelModel.transform.position + offset;
+        transform.position = wheel.wheelModel.transform.position + wheel.car.transform.TransformDirection(offset);
     }
 }

@@ -23,7 +23,7 @@ public class DrivingTests : World
         Wheel front = Add<Wheel>("wheel");
         front.car = controller;
         front.wheelModel = Make("model").transform;
-        Mudguard guard = Add<Mudguard>("guard");
+        Mudguard guard = Add<Mudguard>("guard", 1);
         guard.wheel = front;
 
         body.velocity.y = -1;
@@ -41,6 +41,7 @@ public class DrivingTests : World
         Assert.Equal(controller.maxSteerAngle, controller.CurrentSteerAngle, 3);
         Assert.True(car.transform.forward.x > 0.05f);
         Assert.Equal(Quaternion.Euler(0, controller.maxSteerAngle, 0).y, guard.transform.localRotation.y, 3);
+        Assert.True(guard.transform.position == car.transform.right);
         Assert.False(brake.renderer.enabled);
 
         Host.SetAxis("Vertical", -1);

@@ -163,7 +163,7 @@ public class LevelTests : World
         GameManager first = manager;
         saves.current_lvl = 15;
         manager.next_fun();
-        Assert.Equal(15, saves.current_lvl);
+        Assert.Equal((15, false), (saves.current_lvl, Shown("loading")));
         manager.more_fun();
         Assert.Single(Host.OpenedUrls);
         manager.skip_fun();
