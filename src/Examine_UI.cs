@@ -49,7 +49,7 @@ public class Examine_UI : MonoBehaviour {
 			if (hit.transform.tag == "Enemy")
 			{
 				hit.transform.renderer.material.color = Color.red;
-				StartCoroutine(MyMethod());
+				StartCoroutine(finish_examine());
 			}
 				if (hit.transform.tag == "Friend")
 			{
@@ -59,7 +59,7 @@ public class Examine_UI : MonoBehaviour {
 				print(hit.transform.tag);
 			}
 	}
-	IEnumerator MyMethod() 
+	IEnumerator finish_examine() 
 	{
      yield return new WaitForSeconds(2);
 		saves.level_comp = true;

@@ -47,10 +47,10 @@ public class point_script : MonoBehaviour {
                 saves.explode = false;
                 // explode is cleared first so it is handled once. A current_letter of 3 destroys
                 // the object named "w2".
-                GameObject gun = GameObject.Find("w" + (saves.current_letter - 1));
+                GameObject waypoint = GameObject.Find("w" + (saves.current_letter - 1));
 
-                Debug.Log(gun.transform.name);
-                Destroy(gun);
+                Debug.Log(waypoint.transform.name);
+                Destroy(waypoint);
                
             }
         }
