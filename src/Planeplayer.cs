@@ -67,7 +67,7 @@ public class Planeplayer : MonoBehaviour
 		else if(!flight_comp)
 		{
 			Vector3 relativePos = target.transform.position - transform.position;
-			Quaternion rotation = Quaternion.LookRotation(new Vector3(relativePos.x, relativePos.y, relativePos.z));
+			Quaternion rotation = Quaternion.LookRotation(relativePos);
 			transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime * Speed /10);
 			transform.position += transform.forward * Speed * Time.deltaTime;
 			

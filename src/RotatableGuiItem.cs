@@ -63,11 +63,10 @@ using UnityEngine;
 			 
 			foreach (Touch aTouch in Input.touches)
 			{
-				float d = Input.touchCount;
-				steertouch = d; 
+				steertouch = Input.touchCount;
 			
 				
-				Vector2 screenPosition = new Vector2(aTouch.position.x, aTouch.position.y);
+				Vector2 screenPosition = aTouch.position;
 				screenPosition.y = Screen.height - screenPosition.y;
  			 
 				if (aTouch.phase == TouchPhase.Began && rect.Contains(screenPosition)) {
